@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using UnityUtil.IO;
 using GameUtil;
 
 public class PaymentSDK : MonoBehaviour {

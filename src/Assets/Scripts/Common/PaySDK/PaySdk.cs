@@ -1,9 +1,5 @@
 using System;
-using DataCenter;
-using GameUtils;
-using ItemManger;
 using UnityEngine;
-using btString = DataTable.StringTable;
 
 public delegate void OnPayResult(int requestCode, int resultCode, int chargeId, bool alreadyAddToUserData);
 
