@@ -10,6 +10,7 @@ public enum ChargeType
     ONEKEY_UPGRADE = 3, //一件升级
     MULTIPLE = 4,        //批量购买
     ALL = 5,            //全部
+    ITEMS = 6,          //多道具礼包,成功后发放全部内容
 
 }
 
