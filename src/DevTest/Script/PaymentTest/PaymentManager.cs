@@ -968,7 +968,7 @@ public class PaymentManager : MonoBehaviour, OnConfirmPaymentListener
     {
         bool isLoad = FileUtil.loadConfig<PayInfo>(FILE_NAME, ref mPayInfo, null);
         Debug.Log("onLoadPayLogResult");
-        if (isLoad || mPayInfo == null || mPayInfo.items == null)
+        if (!isLoad || mPayInfo == null || mPayInfo.items == null)
         {
             mPayInfo = new PayInfo();
             FileUtil.writeConfigToFile<PayInfo>(FILE_NAME, mPayInfo, true);//写文件
