@@ -576,7 +576,7 @@ public class PaymentManager : MonoBehaviour, OnConfirmPaymentListener
             }
             else
             {
-                mPayListener.OnStart(chargeId, (isContinue,isGet) => {
+                if (mPayListener.OnStart(chargeId, (isContinue,isGet) => {
                     if (isGet)
                     {//已经获得道具，直接走成功接口
                         OnPayHandleResult(1, -1, -1);
@@ -592,7 +592,10 @@ public class PaymentManager : MonoBehaviour, OnConfirmPaymentListener
                             OnCancel(-1);
                         }
                     }
-                });//网络模式
+                }))//网络模式
+                {
+                    return;
+                }
             }
         }
         paymentSdk.startPayment(chargeId);
