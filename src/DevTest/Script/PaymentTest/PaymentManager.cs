@@ -326,7 +326,7 @@ public class PaymentManager : MonoBehaviour, OnConfirmPaymentListener
         if (!CheckCanPay())
             return false;
         payCallback = callback;
-        ChargeItem item = this.tagsToChargeIdMap[tag];
+        ChargeItem item = FindChargeItemByTag(tag);
         if (item == null) {
             return false;
         }
