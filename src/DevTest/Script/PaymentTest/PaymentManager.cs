@@ -553,6 +553,23 @@ public class PaymentManager : MonoBehaviour, OnConfirmPaymentListener
         curChargeId = chargeId;
         isStartPaying = true;
 
+        if (!force && mPaymentCallBack != null)
+        {//先弹确认框,确认后 OnConfirm 以 force 重新发起
+            mLastRecord.requestCode = requestCode;
+            mLastRecord.chargeId = chargeId;
+            mLastRecord.flag = flag;
+            mLastRecord.itemId = itemId;
+            mLastRecord.tag = tag;
+            mLastRecord.type = type;
+            string msg = null;
+            if (ShowPriceInfoInPayConfirm())
+            {
+                msg = string.Format("花费{0}元购买{1}", configs[chargeId].money, configs[chargeId].desc);
+            }
+            mPaymentCallBack.ShowConfirm(requestCode, chargeId, this, msg);
+            return;
+        }
+
         if (mPayListener != null)
         {
             chargeConfig config = configs[chargeId];
