@@ -529,7 +529,12 @@ public class PaymentManager : MonoBehaviour, OnConfirmPaymentListener
     /// </summary>
     public void ClearRecord()
     {
-
+        mPayInfo = new PayInfo();
+        mPayItems.Clear();
+        mPayCurDayItems.Clear();
+        mPayCurGameItems.Clear();
+        checkCurDay();
+        FileUtil.writeConfigToFile<PayInfo>(FILE_NAME, mPayInfo, true);//写文件
     }
 
     void StartPayment(int chargeId, int requestCode, int itemId, string tag, bool force, ChargeType type,bool flag = false)
