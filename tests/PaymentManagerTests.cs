@@ -44,6 +44,22 @@ public class PaymentManagerTests : SceneTest
         }
     }
 
+    class ConfirmDialog : OnPaymentCallBack
+    {
+        public int requestCode;
+        public int chargeId;
+        public OnConfirmPaymentListener listener;
+        public string msg;
+
+        public void ShowConfirm(int requestCode, int chargeId, OnConfirmPaymentListener listener, string msg = null)
+        {
+            this.requestCode = requestCode;
+            this.chargeId = chargeId;
+            this.listener = listener;
+            this.msg = msg;
+        }
+    }
+
     [Fact]
     public void StartUpCreatesSdkLoadsTablesAndSavesPayLogOnDestroy()
     {
@@ -130,6 +146,16 @@ public class PaymentManagerTests : SceneTest
     }
 
     [Fact]
+    public void PayByUnknownTagGivesFalse()
+    {
+        Load();
+        Assert.False(manager.HasChargeForTag("nope"));
+        Assert.Null(manager.FindChargeItemByTag("nope"));
+        Assert.False(manager.StartPayByTag(1, "nope", 1, Paid));
+        Assert.Empty(PaymentJoy.calls.FindAll(call => call == "doCharge"));
+    }
+
+    [Fact]
     public void PayByTagPaidGrantsEveryEntryOfThePack()
     {
         Load();
@@ -211,6 +237,70 @@ public class PaymentManagerTests : SceneTest
     }
 
     [Fact]
+    public void PayListenerStartsOnceCancelsOrSucceedsWithoutPaying()
+    {
+        Load();
+        PayListener listener = new PayListener();
+        manager.SetPaymentListener(listener);
+        listener.confirm = true;
+        manager.StartBuyItem(1, (int)ItemID.DIAMOND, 10, Paid);
+        Assert.Single(PaymentJoy.calls.FindAll(call => call == "doCharge"));
+        Assert.Equal("False,201,10", callback);
+
+        listener.confirm = false;
+        manager.StartBuyItem(1, (int)ItemID.DIAMOND, 10, Paid);
+        Assert.Single(PaymentJoy.calls.FindAll(call => call == "doCharge"));
+        Assert.Equal(-1, resultCode);
+
+        int diamond = Count(ItemID.DIAMOND);
+        listener.alreadyGot = true;
+        manager.StartBuyItem(1, (int)ItemID.DIAMOND, 10, Paid);
+        Assert.Single(PaymentJoy.calls.FindAll(call => call == "doCharge"));
+        Assert.Equal("True,201,10", callback);
+        Assert.Equal(diamond + 10, Count(ItemID.DIAMOND));
+        Assert.Equal(3, listener.starts);
+    }
+
+    [Fact]
+    public void GiftChargeSkipsTheSpecialUsersGiftDialog()
+    {
+        Load();
+        PaymentJoy.specialUser = true;
+        PayListener listener = new PayListener();
+        listener.confirm = true;
+        manager.SetPaymentListener(listener);
+        manager.StartPayByTag(1, "gift_pack", 1);
+        Assert.Null(listener.message);
+        Assert.Equal(1, listener.starts);
+        Assert.Equal(601, PaymentJoy.chargeId);
+    }
+
+    [Fact]
+    public void ConfirmDialogPaysTheSameChargeOrEndsIt()
+    {
+        Load();
+        ConfirmDialog dialog = new ConfirmDialog();
+        manager.RegisterCallBack(dialog);
+        manager.StartBuyItem(9, ItemID.GOLD, 300);
+        Assert.Equal(9, dialog.requestCode);
+        Assert.Equal(102, dialog.chargeId);
+        Assert.Same(manager, dialog.listener);
+        Assert.Equal("花费20元购买500金币", dialog.msg);
+        Assert.DoesNotContain("doCharge", PaymentJoy.calls);
+
+        dialog.listener.OnConfirm();
+        Assert.Equal(102, PaymentJoy.chargeId);
+        Assert.Equal(PaymentResultCode.PAYMENT_FAILED, resultCode);
+
+        FileUtil.writeConfigToFile("gameData", new Dictionary<string, string> { { "ChargeMsgChannel", "9999999" } }, true);
+        manager.StartBuyItem(9, ItemID.DIAMOND, 10);
+        Assert.Null(dialog.msg);
+        dialog.listener.OnCancel();
+        Assert.Equal(-1, resultCode);
+        Assert.Single(PaymentJoy.calls.FindAll(call => call == "doCharge"));
+    }
+
+    [Fact]
     public void PricesAndLookupsFollowTheConfiguredCharges()
     {
         Load();
@@ -246,6 +336,51 @@ public class PaymentManagerTests : SceneTest
         Assert.Equal(times + 1, manager.GetPaySuccessTimes(101));
         Assert.Equal(2, manager.getChargeInfo().chargeCount);
         Assert.Equal(1, manager.getChargeInfo().failedCount);
+    }
+
+    [Fact]
+    public void PayLogSurvivesARestart()
+    {
+        Load();
+        PaymentJoy.paid = true;
+        manager.StartBuyItem(1, ItemID.GOLD, 100);
+        Scene.Unload(manager);
+        Load();
+        Assert.Equal(1, manager.getChargeInfo().chargeCount);
+        Assert.Equal(6f, manager.getChargeCount());
+        Assert.Equal(6f, manager.getChargePriceCountForToday());
+    }
+
+    [Fact]
+    public void ANewDayStartsTodaysTotalAtZero()
+    {
+        PayInfo log = new PayInfo();
+        log.curDateStr = "2000_1_1";
+        log.chargeCount = 1;
+        PayItem item = new PayItem();
+        item.chargeId = 101;
+        item.priceCount = 6;
+        log.items.Add(item);
+        log.curDayItems.Add(item);
+        FileUtil.writeConfigToFile(MD5Code.Encode("_PAY_FILE"), log, true);
+        Load();
+        Assert.Equal(1, manager.getChargeInfo().chargeCount);
+        Assert.Equal(0f, manager.getChargePriceCountForToday());
+    }
+
+    [Fact]
+    public void ClearRecordEmptiesTheStoredLogAndRecordsAnew()
+    {
+        Load();
+        manager.StartBuyItem(1, ItemID.GOLD, 100);
+        manager.ClearRecord();
+        Assert.Equal(0, manager.getChargeInfo().chargeCount);
+        manager.StartBuyItem(1, ItemID.GOLD, 100);
+        Assert.Equal(1, manager.getChargeInfo().items.Find(i => i.chargeId == 101).failedCount);
+        manager.ClearRecord();
+        Scene.Unload(manager);
+        Load();
+        Assert.Equal(0, manager.getChargeInfo().chargeCount);
     }
 
     [Fact]
