@@ -19,7 +19,7 @@ namespace GameUtil
 
         public static bool HasCfg(string name)
         {
-            return File.Exists(getRecordPath(name)) || File.Exists(getConfigPath(name));
+            return File.Exists(getRecordPath(name, false)) || File.Exists(getConfigPath(name));
         }
 
         /// <summary>
@@ -31,7 +31,11 @@ namespace GameUtil
             {
                 onUpgrades[name] = onUpgrade;
             }
-            string path = File.Exists(getRecordPath(name)) ? getRecordPath(name) : getConfigPath(name);
+            string path = getRecordPath(name, false);
+            if (!File.Exists(path))
+            {
+                path = getConfigPath(name);
+            }
             if (!File.Exists(path))
             {
                 return false;
@@ -47,16 +51,16 @@ namespace GameUtil
         /// <param name="isRecord">true 写玩家记录, false 写随包配置(并通知配置更新)</param>
         public static void writeConfigToFile<T>(string name, T cfg, bool isRecord)
         {
-            LTool.SerializeInfo<T>(cfg, isRecord ? getRecordPath(name) : getConfigPath(name), false);
+            LTool.SerializeInfo<T>(cfg, isRecord ? getRecordPath(name, true) : getConfigPath(name), false);
             if (!isRecord && onUpgrades.ContainsKey(name))
             {
                 onUpgrades[name](name);
             }
         }
 
-        private static string getRecordPath(string name)
+        private static string getRecordPath(string name, bool createDir)
         {
-            return PathConfig.getFilePath(ConfigType.SELF_RECORD, name, true);
+            return PathConfig.getFilePath(ConfigType.SELF_RECORD, name, createDir);
         }
 
         private static string getConfigPath(string name)
