@@ -388,7 +388,7 @@ public class PaymentManager : MonoBehaviour, OnConfirmPaymentListener
                             else
                             {
                                 // Cancel Payment
-                                OnCancel(-9);
+                                OnCancel(PaymentResultCode.PAYMENT_CANCEL);
                             }
                         });
                         return false;
@@ -589,7 +589,7 @@ public class PaymentManager : MonoBehaviour, OnConfirmPaymentListener
                     }
                     else
                     {
-                        OnCancel(-1);
+                        OnCancel(PaymentResultCode.PAYMENT_NORESULT);
                     }
                 }))//单机模式
                 {
@@ -601,7 +601,7 @@ public class PaymentManager : MonoBehaviour, OnConfirmPaymentListener
                 if (mPayListener.OnStart(chargeId, (isContinue,isGet) => {
                     if (isGet)
                     {//已经获得道具，直接走成功接口
-                        OnPayHandleResult(1, -1, -1);
+                        OnPayHandleResult(PaymentResultCode.PAYMENT_SUCCESS, -1, -1);
                     }
                     else
                     {
@@ -611,7 +611,7 @@ public class PaymentManager : MonoBehaviour, OnConfirmPaymentListener
                         }
                         else
                         {//取消计费
-                            OnCancel(-1);
+                            OnCancel(PaymentResultCode.PAYMENT_NORESULT);
                         }
                     }
                 }))//网络模式
@@ -632,7 +632,7 @@ public class PaymentManager : MonoBehaviour, OnConfirmPaymentListener
         }
         else
         {
-            OnPayHandleResult(-1, curChargeId, -1);
+            OnPayHandleResult(PaymentResultCode.PAYMENT_NORESULT, curChargeId, -1);
         }
     }
 
@@ -1033,7 +1033,7 @@ public class PaymentManager : MonoBehaviour, OnConfirmPaymentListener
             OnPayEvent(false);
         }
 
-        if (resultCode == 1)
+        if (resultCode == PaymentResultCode.PAYMENT_SUCCESS)
         {
             int chargeId = curInfo == null ? -1 : curInfo.chargeId;
             SetPaySuccessTimes(chargeId);
@@ -1041,9 +1041,9 @@ public class PaymentManager : MonoBehaviour, OnConfirmPaymentListener
         bool isChargeMoneyData = false;
         try
         {
-            if (resultCode != -9 && resultCode != -1)
+            if (resultCode != PaymentResultCode.PAYMENT_CANCEL && resultCode != PaymentResultCode.PAYMENT_NORESULT)
             {
-                isChargeMoneyData = SavePayRecord(cid, price, resultCode == 1);
+                isChargeMoneyData = SavePayRecord(cid, price, resultCode == PaymentResultCode.PAYMENT_SUCCESS);
             }
         }
         catch
@@ -1061,11 +1061,11 @@ public class PaymentManager : MonoBehaviour, OnConfirmPaymentListener
                 CallBack_Void_BII c = payCallback;
                 if (curInfo == null)
                 {
-                    c((resultCode == 1), -1, -1);
+                    c((resultCode == PaymentResultCode.PAYMENT_SUCCESS), -1, -1);
                 }
                 else
                 {
-                    c((resultCode == 1), curInfo.chargeId, curInfo.nums);
+                    c((resultCode == PaymentResultCode.PAYMENT_SUCCESS), curInfo.chargeId, curInfo.nums);
                 }
 					
             }
@@ -1180,7 +1180,7 @@ public class PaymentManager : MonoBehaviour, OnConfirmPaymentListener
     }
     public void OnCancel()
     {
-        OnCancel(-1);
+        OnCancel(PaymentResultCode.PAYMENT_NORESULT);
     }
 
     public void OnConfirm()

@@ -170,7 +170,7 @@ public class PaymentSDK : MonoBehaviour {
 
     private void OnIOSPayFail(string message){
         Debug.LogWarning("OnIOSPayFail___" + message);
-        PaymentManager.instance.OnPayHandleResult(2, -1, -1);
+        PaymentManager.instance.OnPayHandleResult(PaymentResultCode.PAYMENT_FAILED, -1, -1);
         if(PaymentManager.instance.mIOSCallback != null)
         {
             PaymentManager.instance.mIOSCallback.OnIOSPayFail (message);
@@ -183,7 +183,7 @@ public class PaymentSDK : MonoBehaviour {
 
     private void OnIOSPaySuccess(bool result, int chargeId, string productIdentifier) {
         Debug.Log("OnIOSPaySuccess" + chargeId);
-        PaymentManager.instance.OnPayHandleResult(1, chargeId, -1);
+        PaymentManager.instance.OnPayHandleResult(PaymentResultCode.PAYMENT_SUCCESS, chargeId, -1);
         if(PaymentManager.instance.mIOSCallback != null)
         {
             PaymentManager.instance.mIOSCallback.OnIOSPaySuccess (chargeId, -1, productIdentifier);
