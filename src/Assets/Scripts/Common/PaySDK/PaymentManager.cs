@@ -580,8 +580,7 @@ public class PaymentManager : MonoBehaviour, OnConfirmPaymentListener
             chargeConfig config = configs[chargeId];
             if (IsNeedShowChargeGiftUI(config.isGift > 0))
             {
-                string str = "点击即为二次确认,花费{0}元购买{1}";
-                str = string.Format(str, config.money, config.desc);
+                string str = string.Format("点击即为二次确认,花费{0}元购买{1}", config.money, config.desc);
                 if (mPayListener.OnShowGift(chargeId, config.desc, str, (isContinue) => {
                     if (isContinue)
                     {
@@ -744,7 +743,6 @@ public class PaymentManager : MonoBehaviour, OnConfirmPaymentListener
         }
         ChargeItemContent chargeItemContent = null;
         ChargeItemContent matchedContent = null;
-        chargeConfig config = null;
         if (itm != null && itm.content != null)
         {
             length = itm.content.Count;
@@ -780,7 +778,7 @@ public class PaymentManager : MonoBehaviour, OnConfirmPaymentListener
             }
         }
 
-        return config;
+        return null;
     }
 
     private void addSusuivalCount()
@@ -792,11 +790,11 @@ public class PaymentManager : MonoBehaviour, OnConfirmPaymentListener
     private bool checkIsSusuivalFree()
     {
         var str = MD5Code.Decode(PlayerPrefs.GetString("susuivalCount", MD5Code.Encode("-1_0")));
-        var opts = str.Split("_" [0]);
-        if (int.Parse(opts[0] ?? "") != DateTime.Now.Day)
+        var opts = str.Split('_');
+        if (int.Parse(opts[0]) != DateTime.Now.Day)
             susuivalCount = 0;
         else
-            susuivalCount = int.Parse(opts[1] ?? "");
+            susuivalCount = int.Parse(opts[1]);
         Debug.Log(opts[0] + "," + susuivalCount);
         if (susuivalCount >= 15) {
             return true;
@@ -879,8 +877,7 @@ public class PaymentManager : MonoBehaviour, OnConfirmPaymentListener
     /// <returns></returns>
     public bool HasChargeInfo(ChargeType type, ItemID itemId, int count)
     {
-        ChargeItem info = null;
-        info = findNearestChargeItem((int)itemId, count, type);
+        ChargeItem info = findNearestChargeItem((int)itemId, count, type);
         if (info != null)
         {
             switch (type)
@@ -1058,14 +1055,13 @@ public class PaymentManager : MonoBehaviour, OnConfirmPaymentListener
             }
             if (payCallback != null)
             {
-                CallBack_Void_BII c = payCallback;
                 if (curInfo == null)
                 {
-                    c((resultCode == PaymentResultCode.PAYMENT_SUCCESS), -1, -1);
+                    payCallback(resultCode == PaymentResultCode.PAYMENT_SUCCESS, -1, -1);
                 }
                 else
                 {
-                    c((resultCode == PaymentResultCode.PAYMENT_SUCCESS), curInfo.chargeId, curInfo.nums);
+                    payCallback(resultCode == PaymentResultCode.PAYMENT_SUCCESS, curInfo.chargeId, curInfo.nums);
                 }
 					
             }
@@ -1159,10 +1155,9 @@ public class PaymentManager : MonoBehaviour, OnConfirmPaymentListener
     /// </summary>
     private bool checkCurDay()
     {
-        bool b = false;
         DateTime t = DateTime.Now;
         string str = t.Year + "_" + t.Month + "_" + t.Day;
-        b = "".Equals(mPayInfo.curDateStr) || str.Equals(mPayInfo.curDateStr);
+        bool b = "".Equals(mPayInfo.curDateStr) || str.Equals(mPayInfo.curDateStr);
 
         if (!b)
         {
