@@ -84,13 +84,13 @@ public class ChargeItemTmp//charge道具
                 continue;
             }
             string tmp = split[i];
-            var coo = tmp.Split(new char[] {'_'});
+            var parts = tmp.Split(new char[] {'_'});
             var item = new ChargeItemContent();
-            int.TryParse(coo[0], out item.itemId);
-            int.TryParse(coo[1], out item.nums);
-            if (coo.Length > 2)
+            int.TryParse(parts[0], out item.itemId);
+            int.TryParse(parts[1], out item.nums);
+            if (parts.Length > 2)
             {
-                int.TryParse(coo[2], out item.chargeId);
+                int.TryParse(parts[2], out item.chargeId);
             }
             m.content.Add(item);
         }
