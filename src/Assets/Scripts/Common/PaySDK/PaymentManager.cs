@@ -35,7 +35,7 @@ public class PaymentManager : MonoBehaviour, OnConfirmPaymentListener
     /// </summary>
     private Dictionary<int, ChargeItem> chargeIdToInfoMap = new Dictionary<int, ChargeItem>();
     private Dictionary<int, List<int>> chargeTypeToChageIdMap = new Dictionary<int, List<int>>();
-    private Dictionary<string, ChargeItem> tagsToChargeIdMap = new Dictionary<string, ChargeItem>();
+    private Dictionary<string, ChargeItem> tagsToChargeItemMap = new Dictionary<string, ChargeItem>();
     private Dictionary<int, chargeConfig> configs = new Dictionary<int, chargeConfig>();
     /// <summary>
     /// pay Result
@@ -63,7 +63,7 @@ public class PaymentManager : MonoBehaviour, OnConfirmPaymentListener
     public static bool isInited;
     private float lastPayTime = -1f;
     private bool isStartPaying = false;
-    private int susuivalCount = 0;
+    private int survivalCount = 0;
     public PaymentSDK paymentSdk;
 
     private int curChargeId;
@@ -217,7 +217,7 @@ public class PaymentManager : MonoBehaviour, OnConfirmPaymentListener
             int length = chargesTmp.Count;
             chargeIdToInfoMap.Clear();
             chargeTypeToChageIdMap.Clear();
-            tagsToChargeIdMap.Clear();
+            tagsToChargeItemMap.Clear();
             ChargeItemTmp itemTmp;
             ChargeItem itm;
             for (var i = 0; i < length; i++)
@@ -235,9 +235,9 @@ public class PaymentManager : MonoBehaviour, OnConfirmPaymentListener
                     {
                         chargeTypeToChageIdMap.Add((int)ChargeType.ALL, new List<int>());
                     }
-                    if (!tagsToChargeIdMap.ContainsKey(itm.tag))
+                    if (!tagsToChargeItemMap.ContainsKey(itm.tag))
                     {
-                        tagsToChargeIdMap.Add(itm.tag, itm);
+                        tagsToChargeItemMap.Add(itm.tag, itm);
                     }
                     chargeIdToInfoMap.Add(itm.id, itm);
                     chargeTypeToChageIdMap[itm.type].Add(itm.id);
@@ -517,9 +517,9 @@ public class PaymentManager : MonoBehaviour, OnConfirmPaymentListener
 
     public ChargeItem FindChargeItemByTag(string tag)
     {
-        if (tagsToChargeIdMap.ContainsKey(tag))
+        if (tagsToChargeItemMap.ContainsKey(tag))
         {
-            return tagsToChargeIdMap[tag];
+            return tagsToChargeItemMap[tag];
         }
         return null;
     }
@@ -781,22 +781,22 @@ public class PaymentManager : MonoBehaviour, OnConfirmPaymentListener
         return null;
     }
 
-    private void addSusuivalCount()
+    private void addSurvivalCount()
     {
-        susuivalCount++;
-        PlayerPrefs.SetString("susuivalCount", MD5Code.Encode(DateTime.Now.Day + "_" + susuivalCount));
+        survivalCount++;
+        PlayerPrefs.SetString("susuivalCount", MD5Code.Encode(DateTime.Now.Day + "_" + survivalCount));
     }
 
-    private bool checkIsSusuivalFree()
+    private bool checkIsSurvivalFree()
     {
         var str = MD5Code.Decode(PlayerPrefs.GetString("susuivalCount", MD5Code.Encode("-1_0")));
         var opts = str.Split('_');
         if (int.Parse(opts[0]) != DateTime.Now.Day)
-            susuivalCount = 0;
+            survivalCount = 0;
         else
-            susuivalCount = int.Parse(opts[1]);
-        Debug.Log(opts[0] + "," + susuivalCount);
-        if (susuivalCount >= 15) {
+            survivalCount = int.Parse(opts[1]);
+        Debug.Log(opts[0] + "," + survivalCount);
+        if (survivalCount >= 15) {
             return true;
         }
         return false;
@@ -868,7 +868,7 @@ public class PaymentManager : MonoBehaviour, OnConfirmPaymentListener
 
     public bool HasChargeForTag(string tag)
     {
-        return tagsToChargeIdMap.ContainsKey(tag);
+        return tagsToChargeItemMap.ContainsKey(tag);
     }
 
     /// <summary>
@@ -954,9 +954,9 @@ public class PaymentManager : MonoBehaviour, OnConfirmPaymentListener
             case ChargeType.ITEM:
                 break;
             case ChargeType.MULTIPLE:
-                if (tagsToChargeIdMap.ContainsKey(tag))
+                if (tagsToChargeItemMap.ContainsKey(tag))
                 {
-                    chargeItemContent = tagsToChargeIdMap[tag].content[0];
+                    chargeItemContent = tagsToChargeItemMap[tag].content[0];
                 }
                 break;
             case ChargeType.ONEKEY_UPGRADE:
@@ -1019,9 +1019,9 @@ public class PaymentManager : MonoBehaviour, OnConfirmPaymentListener
         isInited = true;
     }
 
-    public void OnPayHandleResult(int resultCode, int cid1, int _price)
+    public void OnPayHandleResult(int resultCode, int charId, int _price)
     {
-        Debug.Log("OnPayHandleResult___" + resultCode + "__" + requestCode + "__" + cid1);
+        Debug.Log("OnPayHandleResult___" + resultCode + "__" + requestCode + "__" + charId);
 
         int cid = curInfo.chargeId;
         float price = configs[curInfo.chargeId].money;
@@ -1280,7 +1280,7 @@ public class PaymentManager : MonoBehaviour, OnConfirmPaymentListener
         if (!CheckCanPay())
             return;
         //需要找到标签对应的计费点信息
-        curItem = tagsToChargeIdMap[tag];
+        curItem = tagsToChargeItemMap[tag];
         curInfo = new ChargeItemContent();
         if (curItem.content == null || curItem.content.Count == 0)
         {
@@ -1300,9 +1300,9 @@ public class PaymentManager : MonoBehaviour, OnConfirmPaymentListener
     {
         if (!string.IsNullOrEmpty(tag))
         {
-            if (!tagsToChargeIdMap.ContainsKey(tag))
+            if (!tagsToChargeItemMap.ContainsKey(tag))
                 return false;
-            ChargeItem item = tagsToChargeIdMap[tag];
+            ChargeItem item = tagsToChargeItemMap[tag];
             if (item == null || item.content == null || item.content.Count == 0)
                 return false;
             chargeConfig config = getChargeItem(item.content[0].chargeId);
